@@ -79,13 +79,13 @@ namespace BelnoVio
       }
     }
 
-    public event StrategyDashboardItem.ItemClicked OnItemClicked;
+    public event StrategyDownloadItem.ItemClicked OnItemClicked;
 
     public event ViewWorkspaceButton.Click OnViewWorkspaceClicked;
 
-    protected delegate void UpdateViewWorkspaceDelegate(StrategyDashboardItem item);
+    protected delegate void UpdateViewWorkspaceDelegate(StrategyDownloadItem item);
 
-    public delegate void UpdateWorkspaceButtonAsync(StrategyDashboardItem item);
+    public delegate void UpdateWorkspaceButtonAsync(StrategyDownloadItem item);
 
     public event UpdateWorkspaceButtonAsync OnUpdateWorkspaceButton;
 
@@ -128,13 +128,13 @@ namespace BelnoVio
     public long DownloadCount()
     {
       long counter = 0;
-      foreach (StrategyDashboardItem item in this.strategyList.Children)
+      foreach (StrategyDownloadItem item in this.strategyList.Children)
       {
         if(item.downloadingGrid.Visibility == Visibility.Visible)
           counter++;
       }
 
-      foreach (StrategyDashboardItem item in this.strategyTrialList.Children)
+      foreach (StrategyDownloadItem item in this.strategyTrialList.Children)
       {
         if (item.downloadingGrid.Visibility == Visibility.Visible)
           counter++;
@@ -227,21 +227,21 @@ namespace BelnoVio
       lock (this.locker)
       {
         Log4NetHelper.LogInstance.InfoFormat("Adding subscription item, name: {0}", itemInfo.name);
-        StrategyDashboardItem item = null;
+        StrategyDownloadItem item = null;
         var isWorkSpaceEnabled = itemInfo.status != Status.Error && itemInfo.hasWorkspace;
         Log4NetHelper.LogInstance.InfoFormat("Adding subscription item, name: {0}, isWorkSpaceEnabled: {1}.", itemInfo.name, isWorkSpaceEnabled);
         var strategies = ((QuadaRoAgentCommon.datacontracts.subscriptions.Item) itemInfo.tagData).Versions;
         var latestBuild = strategies.Last().Builds.First();
 
-        if (itemInfo.association == QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.subscription)
+        if (itemInfo.association == QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.Subscription)
         {
           var existingStrategy =
-            this.strategyList.Children.Cast<StrategyDashboardItem>().Where(
+            this.strategyList.Children.Cast<StrategyDownloadItem>().Where(
               searchItem => (string)searchItem.itemLabel.Tag == itemInfo.name);
 
           if (!existingStrategy.Any())
           {
-            item = new StrategyDashboardItem(new StrategyDashboardItemContext(latestBuild, QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.subscription, DateTime.MaxValue, isWorkSpaceEnabled));
+            item = new StrategyDownloadItem(new StrategyDownloadItemContext(latestBuild, QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.Subscription, DateTime.MaxValue, isWorkSpaceEnabled));
             item.alertImage.Visibility = Visibility.Hidden;
             item.itemLabel.Text = itemInfo.name.Length > ITEM_NAME_MAX_LENGHT
                                     ? itemInfo.name.Substring(0, ITEM_NAME_MAX_LENGHT) + "..."
@@ -261,11 +261,15 @@ namespace BelnoVio
             {
               this.strategyList.Children.Add(item);
             }
-            item.OnItemClicked += new StrategyDashboardItem.ItemClicked(item_OnItemClicked);
+            item.OnItemClicked += new StrategyDownloadItem.ItemClicked(item_OnItemClicked);
             item.viewWorkspace.OnViewWorkspaceClick += new ViewWorkspaceButton.Click(viewWorkspace_OnClick);
             item.viewWorkspace.OnSubscribeClick += new ViewWorkspaceButton.Click(viewWorkspace_OnSubscribeClick);
             item.viewWorkspace.OnVersionRequiredClick += new ViewWorkspaceButton.Click(viewWorkspace_OnVersionRequiredClick);
             Log4NetHelper.LogInstance.InfoFormat("Adding subscrption item, name: {0}", item.Name);
+            if (this.OnUpdateWorkspaceButton != null)
+            {
+              this.OnUpdateWorkspaceButton(item);
+            }
           }
           else
           {
@@ -273,7 +277,7 @@ namespace BelnoVio
           }
 
           var existingTrial =
-            this.strategyTrialList.Children.Cast<StrategyDashboardItem>().Where(
+            this.strategyTrialList.Children.Cast<StrategyDownloadItem>().Where(
               searchItem => (string)searchItem.itemLabel.Tag == itemInfo.name);
 
           var itemTrial = existingTrial.FirstOrDefault();
@@ -281,17 +285,18 @@ namespace BelnoVio
           if (itemTrial != null)
           {
             this.strategyTrialList.Children.Remove(itemTrial);
+            this.infot.Remove(itemInfo.name);
           }
         }
-        else if (itemInfo.association == QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.trial)
+        else if (itemInfo.association == QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.Trial)
         {
           var existingTrial =
-            this.strategyTrialList.Children.Cast<StrategyDashboardItem>().Where(
+            this.strategyTrialList.Children.Cast<StrategyDownloadItem>().Where(
               searchItem => (string)searchItem.itemLabel.Tag == itemInfo.name);
 
           if (!existingTrial.Any())
           {                                                 
-            item = new StrategyDashboardItem(new StrategyDashboardItemContext(latestBuild, QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.trial, itemInfo.trialFinalization, isWorkSpaceEnabled));
+            item = new StrategyDownloadItem(new StrategyDownloadItemContext(latestBuild, QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.Trial, itemInfo.trialFinalization, isWorkSpaceEnabled));
             item.alertImage.Visibility = Visibility.Hidden;
             item.itemLabel.Text = itemInfo.name.Length > ITEM_NAME_MAX_LENGHT ? itemInfo.name.Substring(0, ITEM_NAME_MAX_LENGHT) + "..." : itemInfo.name;
             item.itemLabel.ToolTip = itemInfo.name;
@@ -309,11 +314,15 @@ namespace BelnoVio
             {
               this.strategyTrialList.Children.Add(item);
             }
-            item.OnItemClicked += new StrategyDashboardItem.ItemClicked(item_OnItemClicked);
+            item.OnItemClicked += new StrategyDownloadItem.ItemClicked(item_OnItemClicked);
             item.viewWorkspace.OnViewWorkspaceClick += new ViewWorkspaceButton.Click(viewWorkspace_OnClick);
             item.viewWorkspace.OnSubscribeClick += new ViewWorkspaceButton.Click(viewWorkspace_OnSubscribeClick);
             item.viewWorkspace.OnVersionRequiredClick += new ViewWorkspaceButton.Click(viewWorkspace_OnVersionRequiredClick);
             Log4NetHelper.LogInstance.InfoFormat("Adding trial item, name: {0}", item.Name);
+            if (this.OnUpdateWorkspaceButton != null)
+            {
+              this.OnUpdateWorkspaceButton(item);
+            }
           }
           else
           {
@@ -366,39 +375,39 @@ namespace BelnoVio
         
         if (this.strategyList.Children.Count > 0)
         {
-          var itensToRemove = this.strategyList.Children.Cast<StrategyDashboardItem>().Where(
-            searchItem => (string)searchItem.itemLabel.Tag == itemName);
+          var itensToRemove = this.strategyList.Children.Cast<StrategyDownloadItem>().Where(
+            searchItem => (string)searchItem.itemLabel.Tag == itemName).ToList();
 
 
           if (itensToRemove.Any())
           {
-            foreach (StrategyDashboardItem item in itensToRemove.OfType<StrategyDashboardItem>())
+            foreach (StrategyDownloadItem item in itensToRemove.OfType<StrategyDownloadItem>())
             {
               lock (this.locker)
               {
-                this.infos.Remove(item.Content.ToString());
+                this.infos.Remove(itemName);
                 this.strategyList.Children.Remove(item);
               }
-              item.OnItemClicked -= new StrategyDashboardItem.ItemClicked(item_OnItemClicked);
+              item.OnItemClicked -= new StrategyDownloadItem.ItemClicked(item_OnItemClicked);
               item.viewWorkspace.OnViewWorkspaceClick -= new ViewWorkspaceButton.Click(viewWorkspace_OnClick);
             }
           }
         }
         if (this.strategyTrialList.Children.Count > 0)
         {
-          var itensToRemove = this.strategyTrialList.Children.Cast<StrategyDashboardItem>().Where(
-            searchItem => (string)searchItem.itemLabel.Tag == itemName);
+          var itensToRemove = this.strategyTrialList.Children.Cast<StrategyDownloadItem>().Where(
+            searchItem => (string)searchItem.itemLabel.Tag == itemName).ToList();
 
           if (itensToRemove.Any())
           {
-            foreach (StrategyDashboardItem item in itensToRemove.OfType<StrategyDashboardItem>())
+            foreach (StrategyDownloadItem item in itensToRemove.OfType<StrategyDownloadItem>())
             {
               lock (this.locker)
               {
-                this.infot.Remove(item.Content.ToString());
+                this.infot.Remove(itemName);
                 this.strategyTrialList.Children.Remove(item);
               }
-              item.OnItemClicked -= new StrategyDashboardItem.ItemClicked(item_OnItemClicked);
+              item.OnItemClicked -= new StrategyDownloadItem.ItemClicked(item_OnItemClicked);
               item.viewWorkspace.OnViewWorkspaceClick -= new ViewWorkspaceButton.Click(viewWorkspace_OnClick);
             }
           }

@@ -14,5 +14,14 @@ namespace BelnoVio
             InitializeComponent();
 
         }
+
+        public delegate void DoNotAgreeEvent();
+        public event DoNotAgreeEvent OnDoNotAgree;
+
+        private void idonotagreeButton_Click(object sender, RoutedEventArgs e)
+        {
+            if (OnDoNotAgree != null)
+                OnDoNotAgree();
+        }
     }
 }

@@ -3,7 +3,7 @@ using QuadaRoAgentCommon.datacontracts.subscriptions;
 
 namespace BelnoVio.Interactions
 {
-    public class Info
+    public partial class Info
     {
         public Status status;
         public string name;

@@ -36,7 +36,7 @@ namespace BelnoVio
 
          dashboard.statusBar.OnClickDetails += new StatusBarControl.ClickDetails(statusBar_OnClickDetails);
 
-         dashboard.OnItemClicked += new StrategyDashboardItem.ItemClicked(dashboard_OnItemClicked);
+         dashboard.OnItemClicked += new StrategyDownloadItem.ItemClicked(dashboard_OnItemClicked);
 
 			dashboard.OnViewWorkspaceClicked += new ViewWorkspaceButton.Click(dashboard_OnViewWorkspaceClicked);
 			
@@ -382,11 +382,11 @@ namespace BelnoVio
 			}
 		}
 		
-		public void UpdateViewWorkspaceButtomAsync(StrategyDashboardItem item)
+		public void UpdateViewWorkspaceButtomAsync(StrategyDownloadItem item)
 		{
 			if(item != null)
 				if(OnUpdateWorkspaceButton != null)
-					OnUpdateWorkspaceButton(item.Content.ToString());
+					OnUpdateWorkspaceButton((string)item.itemLabel.Tag);
 		} 
 		
 		public static void ShowSubscriptionPage(int strategyId)

@@ -53,5 +53,14 @@ namespace BelnoVio
 
             viewWorkspace.ViewWorkspaceEnable = context.IsViewWorkSpaceEnabled;
         }
+
+        public delegate void ItemClicked(object tag);
+        public event ItemClicked OnItemClicked;
+
+        private void itemLabel_MouseLeftButtonUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            if (OnItemClicked != null)
+                OnItemClicked(this.Tag);
+        }
     }
 }

@@ -35,7 +35,7 @@ namespace BelnoVio
         {
             lock (this.locker)
             {
-                if (itemInfo.tagData)
+                if ((bool)itemInfo.tagData)
                 {
                     this.Title.Content = "Free trial restriction";
                     this.Comment.Text = "Free trials are restricted to the simulated trading environment.   Click on the Subscribe button next  to the product to start using it in your live trading environment.";
@@ -48,8 +48,8 @@ namespace BelnoVio
 
                 var trialExpiredItem = new StrategyTrialExpiredItem(
                     new StrategyTrialExpiredContext(
-                        requiredBuild: itemInfo.MinBuild,
-                        itemType: QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.Trial,
+                        minBuild: itemInfo.MinBuild,
+                        association: QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.Trial,
                         trialFinalization: itemInfo.trialFinalization));
 
                 trialExpiredItem.itemLabel.Text = itemInfo.name.Length > ITEM_NAME_MAX_LENGHT
@@ -84,6 +84,15 @@ namespace BelnoVio
 
         public void Remove(string name)
         {
+            lock (this.locker)
+            {
+                int index = this.infos.IndexOfKey(name);
+                if (index >= 0)
+                {
+                    this.infos.RemoveAt(index);
+                    this.listBox.Items.RemoveAt(index);
+                }
+            }
         }
 
 	    public void Show(bool show)

@@ -119,7 +119,7 @@ namespace BelnoVio
             this.versionsList.Items.Add(itemControl);
         }
         
-        void viewWorkspaceButton_OnVersionRequiredClick(object tag)
+        internal static void viewWorkspaceButton_OnVersionRequiredClick(object tag)
         {
             var subscription = tag as QuadaRoAgentCommon.datacontracts.subscriptions.Strategy;
 
@@ -136,7 +136,7 @@ namespace BelnoVio
 
         }
 
-        void viewWorkspaceButton_OnSubscribeClick(object tag)
+        internal static void viewWorkspaceButton_OnSubscribeClick(object tag)
         {
             var subscription = tag as QuadaRoAgentCommon.datacontracts.subscriptions.Strategy;
             AgentUI.ShowSubscriptionPage(subscription.StrategyID);
@@ -144,6 +144,8 @@ namespace BelnoVio
 
         public void Remove(string name)
         {
+            foreach (VersionItemControl itemControl in this.versionsList.Items.OfType<VersionItemControl>().Where(item => (string)item.versionLabel.Content == name).ToList())
+                this.versionsList.Items.Remove(itemControl);
         }
 
         public void Show(bool show)

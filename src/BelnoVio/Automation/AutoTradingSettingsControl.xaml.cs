@@ -15,6 +15,7 @@ namespace BelnoVio
 			
 			autoDialog.OnAgree += new AutomationDisclaimerControl.AgreeEvent(OnAgreeHandler);
 			autoDialog.OnDoNotAgree += new AutomationDisclaimerControl.DoNotAgreeEvent(OnDoNotAgreeHandler);
+			confirmDialog.OnDoNotAgree += new ConfirmationDisclaimerControl.DoNotAgreeEvent(OnConfirmDoNotAgreeHandler);
 		}
 		
 		public delegate void TradeOKEvent();
@@ -45,6 +46,12 @@ namespace BelnoVio
 			
 			if(OnTradeCancel != null)
 				OnTradeCancel();
+		}
+
+		public void OnConfirmDoNotAgreeHandler()
+		{
+			confirmDialog.BeginStoryboard((Storyboard)confirmDialog.FindResource("OnClick"));
+			displayCheck.IsChecked = true;
 		}
 	}
 }

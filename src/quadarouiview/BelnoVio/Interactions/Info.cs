@@ -4,35 +4,33 @@ using System.Windows;
 
 namespace BelnoVio.Interactions
 {
-    public class Info : INotifyPropertyChanged
+    public partial class Info : INotifyPropertyChanged
     {
         public Info(string name = "", Status fileState = Status.Pending)
         {
             Name = name;
             State = fileState;
         }
-        private string _name;
 
         public string Name
         {
-            get { return _name; }
+            get { return name; }
             set
             {
                
-                _name = value;
+                name = value;
                 NotifyPropertyChanged("Name");
             }
             
         }
 
 
-        private Status _state;
         public Status State
         {
-            get { return _state; }
+            get { return status; }
             set
             {
-                _state = value;
+                status = value;
                 NotifyPropertyChanged("State");
             }
         }

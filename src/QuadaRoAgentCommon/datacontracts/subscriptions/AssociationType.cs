@@ -1,0 +1,8 @@
+namespace QuadaRoAgentCommon.datacontracts.subscriptions
+{
+    public enum AssociationType
+    {
+        Subscription,
+        Trial
+    }
+}
