@@ -334,6 +334,7 @@ namespace BelnoVio
       	if(dashboard != null)
       	{
 				dashboard.Remove(strategyName);
+				DownloadCheck();
       	}
       }
       

@@ -62,6 +62,7 @@ namespace BelnoVio
                 
                     trialExpiredItem.OnItemClicked += trialExpiredItem_OnItemClicked;
 
+                this.Remove(itemInfo.name);
                 this.infos.Add(itemInfo.name, itemInfo);
 
                 int index = this.infos.IndexOfKey(itemInfo.name);
