@@ -46,8 +46,8 @@ namespace BelnoVio
 
     protected bool showPending = true;
 
-    private SortedList<string, Info> infos = new SortedList<string, Info>();
-    private SortedList<string, Info> infot = new SortedList<string, Info>();
+    private SortedList<string, Info> subscriptionInfos = new SortedList<string, Info>();
+    private SortedList<string, Info> trialInfos = new SortedList<string, Info>();
     private Object locker = new Object();
     private const Int32 ITEM_NAME_MAX_LENGHT = 32;
     public delegate void RefreshSubscriptions();
@@ -197,8 +197,8 @@ namespace BelnoVio
 
     public void EnableCheckSubscriptionsLink(bool enable)
     {
-      _EnableLink improvementLink = _EnableCheckSubscriptionsLink;
-      this.Dispatcher.Invoke(DispatcherPriority.Send, improvementLink, enable);
+      _EnableLink enableLink = _EnableCheckSubscriptionsLink;
+      this.Dispatcher.Invoke(DispatcherPriority.Send, enableLink, enable);
       Dispatcher.CurrentDispatcher.Invoke(DispatcherPriority.Background, new ThreadStart(delegate { }));
       System.Threading.Thread.Sleep(100);
     }
@@ -212,11 +212,11 @@ namespace BelnoVio
 
     private void subscriptionsHelp_MouseUp(object sender, MouseButtonEventArgs e)
     {
-      Storyboard test = (Storyboard)this.mySubscriptionHelp.FindResource("OnShowMySubHelp");
+      Storyboard showHelpStoryboard = (Storyboard)this.mySubscriptionHelp.FindResource("OnShowMySubHelp");
 
       this.mySubscriptionHelp.Visibility = System.Windows.Visibility.Visible;
       
-      test.Begin();
+      showHelpStoryboard.Begin();
     }
       
     private delegate void _submitSubscriptionRefresh();
@@ -249,11 +249,11 @@ namespace BelnoVio
             item.itemLabel.ToolTip = itemInfo.name;
             item.itemLabel.Tag = itemInfo.name;
             item.Tag = itemInfo.tagData;
-            var index = this.infos.IndexOfKey(itemInfo.name);
+            var index = this.subscriptionInfos.IndexOfKey(itemInfo.name);
             if (index < 0)
-              this.infos.Add(itemInfo.name, itemInfo);
-            index = this.infos.IndexOfKey(itemInfo.name);
-            if (index < this.infos.Count - 1 && index >= 0)
+              this.subscriptionInfos.Add(itemInfo.name, itemInfo);
+            index = this.subscriptionInfos.IndexOfKey(itemInfo.name);
+            if (index < this.subscriptionInfos.Count - 1 && index >= 0)
             {
               this.strategyList.Children.Insert(index, item);
             }
@@ -285,7 +285,7 @@ namespace BelnoVio
           if (itemTrial != null)
           {
             this.strategyTrialList.Children.Remove(itemTrial);
-            this.infot.Remove(itemInfo.name);
+            this.trialInfos.Remove(itemInfo.name);
           }
         }
         else if (itemInfo.association == QuadaRoAgentCommon.datacontracts.subscriptions.AssociationType.Trial)
@@ -302,11 +302,11 @@ namespace BelnoVio
             item.itemLabel.ToolTip = itemInfo.name;
             item.itemLabel.Tag = itemInfo.name;
             item.Tag = itemInfo.tagData;
-            var index = this.infot.IndexOfKey(itemInfo.name);
+            var index = this.trialInfos.IndexOfKey(itemInfo.name);
             if (index < 0)
-              this.infot.Add(itemInfo.name, itemInfo);
-            index = this.infot.IndexOfKey(itemInfo.name);
-            if (index < this.infot.Count - 1 && index >= 0)
+              this.trialInfos.Add(itemInfo.name, itemInfo);
+            index = this.trialInfos.IndexOfKey(itemInfo.name);
+            if (index < this.trialInfos.Count - 1 && index >= 0)
             {
               this.strategyTrialList.Children.Insert(index, item);
             }
@@ -385,7 +385,7 @@ namespace BelnoVio
             {
               lock (this.locker)
               {
-                this.infos.Remove(itemName);
+                this.subscriptionInfos.Remove(itemName);
                 this.strategyList.Children.Remove(item);
               }
               item.OnItemClicked -= new StrategyDownloadItem.ItemClicked(item_OnItemClicked);
@@ -404,7 +404,7 @@ namespace BelnoVio
             {
               lock (this.locker)
               {
-                this.infot.Remove(itemName);
+                this.trialInfos.Remove(itemName);
                 this.strategyTrialList.Children.Remove(item);
               }
               item.OnItemClicked -= new StrategyDownloadItem.ItemClicked(item_OnItemClicked);
@@ -423,9 +423,9 @@ namespace BelnoVio
     {
       lock (this.locker)
       {
-        this.infos.Clear();
+        this.subscriptionInfos.Clear();
         this.strategyList.Children.Clear();
-        this.infot.Clear();
+        this.trialInfos.Clear();
         this.strategyTrialList.Children.Clear();
       }
     }

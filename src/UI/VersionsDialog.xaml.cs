@@ -77,8 +77,7 @@ namespace BelnoVio
                         itemControl.expiringLink.Visibility = Visibility.Visible;
 
                         StringBuilder sb = new StringBuilder();
-                        DateTime actual = DateTime.Now;
-                        TimeSpan left = itemInfo.expiration - actual;
+                        TimeSpan left = itemInfo.expiration - DateTime.Now;
                         if (left.Days < 1)
                             sb.Append("Expires today");
                         else if (left.Days == 1)
